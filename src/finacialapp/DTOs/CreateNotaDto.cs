@@ -1,0 +1,7 @@
+namespace finacialapp.DTOs;
+
+public record CreateNotaDto(
+    string Description,
+    string UserNota, 
+    DateTime DateNota, 
+    string StatusNota);
