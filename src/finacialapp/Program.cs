@@ -29,6 +29,10 @@ public class Program
         
         var app = builder.Build();
 
+        //cria a tabela NOTASFIN a partir do modelo, se ainda não existir
+        using (var scope = app.Services.CreateScope())
+            scope.ServiceProvider.GetRequiredService<finacialapp.Persistence.FinancialDbContext>().Database.EnsureCreated();
+
         app.MapGet("/", () => "Aplicação no AR e Atualizada 2.2!")
            .Produces(200, typeof(string));
 
