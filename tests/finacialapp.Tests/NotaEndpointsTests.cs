@@ -1,7 +1,10 @@
 using System.Net;
 using System.Net.Http.Json;
 using finacialapp.DTOs;
+using finacialapp.Persistence;
 using finacialapp.Stubs;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace finacialapp.Tests;
@@ -18,6 +21,12 @@ public class NotaEndpointsTests(SqlServerStandIn standIn) : IClassFixture<SqlSer
         var response = await client.PostAsJsonAsync("/api/notas", Nota(description));
         Assert.Equal(HttpStatusCode.Created, response.StatusCode);
         return (await response.Content.ReadFromJsonAsync<NotaDto>())!;
+    }
+
+    private DateTime LastModified(Guid id)
+    {
+        using var scope = standIn.Services.CreateScope();
+        return scope.ServiceProvider.GetRequiredService<FinancialDbContext>().Notas.AsNoTracking().Single(n => n.Id == id).LastModified;
     }
 
     private async Task<List<NotaDto>> All() => (await client.GetFromJsonAsync<List<NotaDto>>("/api/notas"))!;
@@ -61,11 +70,13 @@ public class NotaEndpointsTests(SqlServerStandIn standIn) : IClassFixture<SqlSer
     public async Task Put_atualiza_a_nota()
     {
         var nota = await Create($"antes {Guid.NewGuid()}");
+        var created = LastModified(nota.Id);
 
         var response = await client.PutAsJsonAsync($"/api/notas/{nota.Id}", Nota("depois", "carla", "paga"));
 
         Assert.Equal(HttpStatusCode.NoContent, response.StatusCode);
         Assert.Equal(new NotaDto(nota.Id, "depois", "carla"), await client.GetFromJsonAsync<NotaDto>($"/api/notas/{nota.Id}"));
+        Assert.True(LastModified(nota.Id) > created);
     }
 
     [Fact]

@@ -22,7 +22,7 @@ public class NotaConfiguration : IEntityTypeConfiguration<Nota>
         // Created
         builder.Property(m => m.Created).IsRequired().ValueGeneratedOnAdd();
          // LastModified
-         builder.Property(m => m.LastModified).IsRequired().ValueGeneratedOnUpdate();
+         builder.Property(m => m.LastModified).IsRequired();
          //Index Description
         builder.HasIndex(m => m.Description);
     }
