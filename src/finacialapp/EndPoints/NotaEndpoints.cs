@@ -19,7 +19,7 @@ public static class NotaEndpoints
         
         group.MapGet("/", async (INotaService service) =>
         {
-            var notas = await service.GetAllMoviesAsync(); //bodny ok
+            var notas = await service.GetAllNotasAsync(); //bodny ok
             return TypedResults.Ok(notas);
         });
         //Err pode não encontrar a lista logo é mais util usar ok

@@ -8,7 +8,7 @@ public interface INotaService
 
     Task<NotaDto?> GetNotaByIdAsync(Guid id);
 
-    Task<IEnumerable<NotaDto>> GetAllMoviesAsync();
+    Task<IEnumerable<NotaDto>> GetAllNotasAsync();
 
     Task UpdateNotaAsync(Guid id, UpdateNotaDto command); // passar nota inteiro a descrição do dto 
 

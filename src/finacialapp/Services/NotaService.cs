@@ -26,7 +26,7 @@ public class NotaService(FinancialDbContext dbContext, ILogger<NotaService> logg
     }
 
     
-    public async Task<IEnumerable<NotaDto>> GetAllMoviesAsync()
+    public async Task<IEnumerable<NotaDto>> GetAllNotasAsync()
     {
         //precisa adicionar a package microsoft.entitykframeworkcore
         var notas = await dbContext.Notas
