@@ -34,7 +34,7 @@ public class Program
             scope.ServiceProvider.GetRequiredService<finacialapp.Persistence.FinancialDbContext>().Database.EnsureCreated();
 
         app.MapGet("/", () => "Aplicação no AR e Atualizada 2.2!")
-           .Produces(200, typeof(string));
+           .Produces(StatusCodes.Status200OK, typeof(string));
 
         // Configure the HTTP request pipeline.
         if (app.Environment.IsDevelopment())
