@@ -29,12 +29,10 @@ public class NotaService(FinancialDbContext dbContext, ILogger<NotaService> logg
     public async Task<IEnumerable<NotaDto>> GetAllNotasAsync()
     {
         //precisa adicionar a package microsoft.entitykframeworkcore
-        var notas = await dbContext.Notas
+        return await dbContext.Notas
             .AsNoTracking()
             .Select(nota => new NotaDto(nota.Id, nota.Description, nota.UserNota))
             .ToListAsync(); //com tolist vira lista oque é tolart na api .ToList
-
-        return notas;
     }
 
     public async Task<NotaDto?> GetNotaByIdAsync(Guid id)
