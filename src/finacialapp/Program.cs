@@ -22,7 +22,7 @@ public class Program
         {
             var connectionString = builder.Configuration.GetConnectionString("MSQLServerConnection");
             options.UseSqlServer(connectionString);
-        }, ServiceLifetime.Scoped, ServiceLifetime.Scoped);
+        });
          
         //adicionar serviços 
         builder.Services.AddTransient<finacialapp.Services.INotaService, finacialapp.Services.NotaService>();
